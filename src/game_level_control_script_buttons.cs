@@ -453,9 +453,6 @@ public class game_level_control_script_buttons : MonoBehaviour
 		// negated for display; e.g. 120 start with 45 left shows 75.
 		float t_time = timer-level_time;
 		cmplt_time_count.text = (Mathf.FloorToInt (-t_time)).ToString();
-		// bonus is shown here before the star checks below set it, so the text shows the value
-		// from the previous assignment, which is 0 on a first win.
-		bonus_count.text = bonus.ToString ();
 		animals_count.text = enemy_AI.counter_enemies.ToString ();
 		coin_text_cmplt.text = level_coin.ToString ();
 		total_points.text = level_money.ToString ();
@@ -481,6 +478,7 @@ public class game_level_control_script_buttons : MonoBehaviour
 			star3.enabled = true;
 			bonus = 1;
 		}
+		bonus_count.text = bonus.ToString ();
 
 
 		// Each win raises the level and adds 3 energy, and both values are written to PlayerPrefs

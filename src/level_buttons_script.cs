@@ -115,6 +115,7 @@ public class level_buttons_script : MonoBehaviour
 		money_Lvl_txt.text = "24";
 		coin_Lvl_txt.text = "240";
 		L1 = true;
+		L01 = L02 = L03 = L04 = false;
 		L01 = true;
 		PlayerPrefs.SetInt ("hand2", 1);
 		hand2.SetActive (false);
@@ -132,6 +133,7 @@ public class level_buttons_script : MonoBehaviour
 		money_Lvl_txt.text  = "12";
 		coin_Lvl_txt.text = "120";
 		L2 = true;
+		L01 = L02 = L03 = L04 = false;
 		L02 = true;
 	}
 	
@@ -141,6 +143,7 @@ public class level_buttons_script : MonoBehaviour
 		money_Lvl_txt.text = "24";
 		coin_Lvl_txt.text = "240";
 		L3 = true;
+		L01 = L02 = L03 = L04 = false;
 		L03 = true;
 	}
 	public void lvl_4_btn ()
@@ -149,6 +152,7 @@ public class level_buttons_script : MonoBehaviour
 		money_Lvl_txt.text = "24";
 		coin_Lvl_txt.text = "240";
 		L4 = true;
+		L01 = L02 = L03 = L04 = false;
 		L04 = true;
 	}
 	
@@ -156,8 +160,6 @@ public class level_buttons_script : MonoBehaviour
 	public void begin_button ()
 	{	PlayerPrefs.SetInt ("hand3", 1);
 		
-		// L01 to L04 are never cleared, so if several missions were picked, each LoadLevel call is
-		// made in turn and the call made last, the highest index, decides.
 		if (L01) 
 			Application.LoadLevel (1);
 
