@@ -36,12 +36,14 @@ public static class Program
 	public static void Do (string line)
 	{
 		string[] words = line.Trim ().Split (' ');
-		if (words[0] == "wait" && words.Length == 2) {
-			for (int i = (int) Math.Round (float.Parse (words[1], CultureInfo.InvariantCulture) / frameLength); i > 0; i--)
+		float seconds;
+		int value;
+		if (words.Length == 2 && words[0] == "wait" && float.TryParse (words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+			for (int i = (int) Math.Round (seconds / frameLength); i > 0; i--)
 				Engine.Frame (frameLength);
 		}
-		else if (words[0] == "pref" && words.Length == 3)
-			PlayerPrefs.SetInt (words[1], int.Parse (words[2]));
+		else if (words.Length == 3 && words[0] == "pref" && int.TryParse (words[2], out value))
+			PlayerPrefs.SetInt (words[1], value);
 		else if (!(words.Length == 3 && words[0] == "set" && Set (words[1], words[2])) && !(words.Length == 1 && Press (words[0])))
 			Console.WriteLine ("no such command: " + line);
 		Show ();

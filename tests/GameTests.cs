@@ -229,13 +229,13 @@ public class GameTests
 	}
 
 	[Fact]
-	public void FirstMissionHidesTheFirstHintAndShowsTheNextUntilBegun ()
+	public void FirstMissionHidesTheFirstHintAndShowsTheNextUntilStored ()
 	{
 		Do ("lvl_1_btn");
 		Assert.Equal ("off", Screen ("hand2"));
 		Assert.Equal ("on", Screen ("hand3"));
 		Assert.Equal (1, Count ("pref hand2 = 1"));
-		Do ("begin_button", "Main_Menu_Button", "lvl_1_btn");
+		Do ("pref hand3 1", "lvl_1_btn");
 		Assert.Equal ("off", Screen ("hand3"));
 	}
 
