@@ -86,8 +86,8 @@ public static class Program
 			Engine.Frame (frameLength);
 		}
 		foreach (GameObject o in Engine.objects) {
-			Behaviour shown = (Behaviour) o.GetComponent<Image> () ?? (Behaviour) o.GetComponent<Text> () ?? o.GetComponent<Animator> ();
 			Text text = o.GetComponent<Text> ();
+			Behaviour shown = (Behaviour) o.GetComponent<Image> () ?? (Behaviour) text ?? o.GetComponent<Animator> ();
 			string state = o.activeSelf && (shown == null || shown.enabled) ? "on" : "off";
 			if (text != null)
 				state += " \"" + text.text + "\"";
