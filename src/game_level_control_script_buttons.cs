@@ -270,8 +270,8 @@ public class game_level_control_script_buttons : MonoBehaviour
 		if (Hit_Head.printheadshotbool)
 		{
 			head_shot_img.enabled = true;
-			// Each frame the flag stays set it schedules another delayimages call, and the first
-			// one to fire clears both hit flags.
+			// Each frame the flag stays set it schedules another delayimages call; the first one
+			// to fire clears both hit flags and cancels the rest.
 			Invoke ("delayimages", 2);
 		} 
 		else
@@ -294,6 +294,7 @@ public class game_level_control_script_buttons : MonoBehaviour
 	{
 		Hit_Head.printheadshotbool = false;
 		Hit_Body.printbodyshotbool = false;
+		CancelInvoke ("delayimages");
 	}
 
 	// start button function
@@ -368,7 +369,7 @@ public class game_level_control_script_buttons : MonoBehaviour
 		}
 		AdsManager.SharedObject().ShowBanner();
 		// The game is frozen only after 2 seconds, through timedelay, so the pause screen and ads
-		// can appear before timeScale drops to 0.
+		// can appear before timeScale drops to 0; Resume_Button cancels a freeze still pending.
 		Invoke ("timedelay", 2);
 		panel1_img.enabled = false;
 		panel2_img.enabled = false;
@@ -393,6 +394,7 @@ public class game_level_control_script_buttons : MonoBehaviour
 	public void Resume_Button()
 	{
 
+		CancelInvoke ("timedelay");
 		Time.timeScale = 1;
 		panel1_img.enabled = true;
 		panel2_img.enabled = true;
@@ -453,7 +455,7 @@ public class game_level_control_script_buttons : MonoBehaviour
 		// negated for display; e.g. 120 start with 45 left shows 75.
 		float t_time = timer-level_time;
 		cmplt_time_count.text = (Mathf.FloorToInt (-t_time)).ToString();
-		animals_count.text = enemy_AI.counter_enemies.ToString ();
+		animals_count.text = (Application.loadedLevel == 2 ? enemy_vehicle_AI.counter_vehicles : enemy_AI.counter_enemies).ToString ();
 		coin_text_cmplt.text = level_coin.ToString ();
 		total_points.text = level_money.ToString ();
 
@@ -536,7 +538,7 @@ public class game_level_control_script_buttons : MonoBehaviour
 		start_menu.SetActive (false);
 		gameplay_menu.SetActive (false);
 		lvl_detail_f.text = leveltext.ToString ();
-		animals_count_f.text =enemy_AI.counter_enemies.ToString ();
+		animals_count_f.text =(Application.loadedLevel == 2 ? enemy_vehicle_AI.counter_vehicles : enemy_AI.counter_enemies).ToString ();
 		coin_text_fail.text = level_coin.ToString ();
 		money_text_fail.text = level_money.ToString ();
 

@@ -146,6 +146,8 @@ public class GameTests
 		Assert.Equal ("on \"1:48\"", Screen ("gmply_timr"));
 		Do ("Pause_Button");
 		Assert.Equal (2, Count ("ad: interstitial shown"));
+		Do ("Resume_Button", "wait 2.1");
+		Assert.Equal (1, Time.timeScale);
 	}
 
 	[Fact]

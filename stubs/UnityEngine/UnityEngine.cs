@@ -42,7 +42,12 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time)
 		{
-			Engine.Schedule (time, () => Call (methodName));
+			Engine.Schedule (time, () => Call (methodName), this, methodName);
+		}
+
+		public void CancelInvoke (string methodName)
+		{
+			Engine.waits.RemoveAll (wait => wait.owner == this && wait.name == methodName);
 		}
 
 		// Runs the routine up to its first yield now, then a step each time what it yielded is due.
@@ -161,12 +166,13 @@ namespace UnityEngine
 		public static Action<int> buildScene;
 		static double time;
 		static int frame;
-		static List<(double time, int frame, Action run)> waits = new List<(double, int, Action)> ();
+		internal static List<(double time, int frame, Action run, MonoBehaviour owner, string name)> waits = new List<(double, int, Action, MonoBehaviour, string)> ();
 
-		// Due on a later frame once the scaled time has gone by, so at timeScale 0 it waits.
-		internal static void Schedule (float seconds, Action run)
+		// Due on a later frame once the scaled time has gone by, so at timeScale 0 it waits. An Invoke
+		// names its script and method, so that CancelInvoke finds it.
+		internal static void Schedule (float seconds, Action run, MonoBehaviour owner = null, string name = null)
 		{
-			waits.Add ((time + seconds, frame, run));
+			waits.Add ((time + seconds, frame, run, owner, name));
 		}
 
 		public static void Frame (float length)
