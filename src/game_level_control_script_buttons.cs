@@ -207,11 +207,9 @@ public class game_level_control_script_buttons : MonoBehaviour
 
 		// makes the game timer visible on screen accordingly change its min:sec format
 		if (timer > 0) {
-			// Only m and s reach the display, for example 95 seconds shows "1:35".
-			float h = timer/ 3600;
+			// For example 95 seconds shows "1:35".
 			int m = (int) timer / 60;
 			int s = (int) timer % 60;
-			float f = (timer * 100) % 100;
 			gmply_timr.text = string.Format("{0:0}:{1:00}",m,s);
 		}
 
