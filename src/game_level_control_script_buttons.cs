@@ -82,69 +82,53 @@ public class game_level_control_script_buttons : MonoBehaviour
 		{
 			level_time = 120f;
 			timer = level_time; 
-			leveltext = ""+"The Art of War : Clear Barrack by shooting 12 Enemies";
+			leveltext = "The Art of War : Clear Barrack by shooting 12 Enemies";
 			lvl_detail_S.text = leveltext;
-			heashots_strng = ""+
-				"1";
+			heashots_strng = "1";
 			heashots_text_S.text = heashots_strng;
-			bodyshots_strng = ""+
-				"2";
+			bodyshots_strng = "2";
 			bodyshots_text_S.text = bodyshots_strng;
-			coin_count_S.text = ""+
-				"240";
-			money_count_S.text = ""+
-				"24";
+			coin_count_S.text = "240";
+			money_count_S.text = "24";
 		}
 		if(Application.loadedLevel == 2)
 		{
 			level_time = 120f;
 			timer = level_time; 
-			leveltext = ""+"Lone Survivor : Destroy atleast 6 Vehicles";
+			leveltext = "Lone Survivor : Destroy atleast 6 Vehicles";
 			lvl_detail_S.text = leveltext;
-			heashots_strng = ""+
-				"1";
+			heashots_strng = "1";
 			heashots_text_S.text = heashots_strng;
-			bodyshots_strng = ""+
-				"2";
+			bodyshots_strng = "2";
 			bodyshots_text_S.text = bodyshots_strng;
-			coin_count_S.text = ""+
-				"12";
-			money_count_S.text = ""+
-				"120";
+			coin_count_S.text = "12";
+			money_count_S.text = "120";
 		}
 		if(Application.loadedLevel == 3)
 		{
 			level_time = 100f;
 			timer = level_time; 
-			leveltext = ""+"Command Tactics : Get papers by shooting 12 Enemies";
+			leveltext = "Command Tactics : Get papers by shooting 12 Enemies";
 			lvl_detail_S.text = leveltext;
-			heashots_strng = ""+
-				"1";
+			heashots_strng = "1";
 			heashots_text_S.text = heashots_strng;
-			bodyshots_strng = ""+
-				"2";
+			bodyshots_strng = "2";
 			bodyshots_text_S.text = bodyshots_strng;
-			coin_count_S.text = ""+
-				"24";
-			money_count_S.text = ""+
-				"240";
+			coin_count_S.text = "24";
+			money_count_S.text = "240";
 		}
 		if(Application.loadedLevel == 4)
 		{
 			level_time = 120f;
 			timer = level_time; 
-			leveltext = ""+"Old One's Army : Push Enemies back by shooting 12 Enemies";
+			leveltext = "Old One's Army : Push Enemies back by shooting 12 Enemies";
 			lvl_detail_S.text = leveltext;
-			heashots_strng = ""+
-				"4";
+			heashots_strng = "4";
 			heashots_text_S.text = heashots_strng;
-			bodyshots_strng = ""+
-				"4";
+			bodyshots_strng = "4";
 			bodyshots_text_S.text = bodyshots_strng;
-			coin_count_S.text = ""+
-				"24";
-			money_count_S.text = ""+
-				"240";
+			coin_count_S.text = "24";
+			money_count_S.text = "240";
 		}
 			
 
@@ -319,22 +303,22 @@ public class game_level_control_script_buttons : MonoBehaviour
 		sliderzoom.SetActive (true);
 
 		if(Application.loadedLevel == 1) {
-			gameplaylvltext = ""+"Shoot 12 Enemies (   / 12)";
+			gameplaylvltext = "Shoot 12 Enemies (   / 12)";
 			gmply_lvl_dtl.text = gameplaylvltext;
 		}
 			
 		if(Application.loadedLevel == 2) {
-			gameplaylvltext = ""+"Destroy 6 Vehicles (   / 6)";
+			gameplaylvltext = "Destroy 6 Vehicles (   / 6)";
 			gmply_lvl_dtl.text = gameplaylvltext;
 		}
 
 		if(Application.loadedLevel == 3) {
-			gameplaylvltext = ""+"Shoot 12 Enemies  (   / 12)";
+			gameplaylvltext = "Shoot 12 Enemies  (   / 12)";
 			gmply_lvl_dtl.text = gameplaylvltext;
 		}
 
 		if(Application.loadedLevel == 4) {
-			gameplaylvltext = ""+"Shoot 12 Enemies  (   / 12)";
+			gameplaylvltext = "Shoot 12 Enemies  (   / 12)";
 			gmply_lvl_dtl.text = gameplaylvltext;
 		}
 

@@ -111,7 +111,7 @@ public class level_buttons_script : MonoBehaviour
 
 	public void lvl_1_btn ()
 	{
-		lvl_des.text = ""+"The Art of War : Clear barrack";
+		lvl_des.text = "The Art of War : Clear barrack";
 		money_Lvl_txt.text = "24";
 		coin_Lvl_txt.text = "240";
 		L1 = true;
@@ -129,7 +129,7 @@ public class level_buttons_script : MonoBehaviour
 	}
 	public void lvl_2_btn ()
 	{
-		lvl_des.text = ""+"Lone Survivor : Destroy Vehicles";
+		lvl_des.text = "Lone Survivor : Destroy Vehicles";
 		money_Lvl_txt.text  = "12";
 		coin_Lvl_txt.text = "120";
 		L2 = true;
@@ -139,7 +139,7 @@ public class level_buttons_script : MonoBehaviour
 	
 	public void lvl_3_btn ()
 	{
-		lvl_des.text = ""+"Command Tactics : Get papers";
+		lvl_des.text = "Command Tactics : Get papers";
 		money_Lvl_txt.text = "24";
 		coin_Lvl_txt.text = "240";
 		L3 = true;
@@ -148,7 +148,7 @@ public class level_buttons_script : MonoBehaviour
 	}
 	public void lvl_4_btn ()
 	{
-		lvl_des.text = ""+"Old One's Army : Push Enemies back" ;
+		lvl_des.text = "Old One's Army : Push Enemies back" ;
 		money_Lvl_txt.text = "24";
 		coin_Lvl_txt.text = "240";
 		L4 = true;
