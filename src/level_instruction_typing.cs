@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using UnityEngine.UI;
-using System.Collections.Generic;
 
 /// <summary>
 /// Types a Text's starting content back one character at a time, playing typeSound1 for each.

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine's UI and scene management, which can't be had here: only what the
-// scripts in src/ use. SceneManagement is imported by them, and nothing of it is used.
+// Stand-in for the Unity engine's UI, which can't be had here: only what the scripts in src/ use.
 namespace UnityEngine.UI
 {
 	public class Image : Behaviour
@@ -10,8 +9,4 @@ namespace UnityEngine.UI
 	{
 		public string text = "";
 	}
-}
-
-namespace UnityEngine.SceneManagement
-{
 }
